@@ -57,6 +57,7 @@ public class GameView : MonoBehaviour {
 		
 		_gameOverPanel = transform.FindChild("GameOver-Panel").GetComponent(typeof(UIPanel)) as UIPanel;
 		_pausePanel = transform.FindChild("Pause-Panel").GetComponent(typeof(UIPanel)) as UIPanel;
+		_newScorePanel = transform.FindChild("NewScore-Panel").GetComponent(typeof(UIPanel)) as UIPanel;
 			
 		// The panels start shrunk so the first ScaleTo call to 1 looks like they pop in.
 		this._gameoverPanel.transform.localScale = this.scaleToAmt ;

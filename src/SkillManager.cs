@@ -184,5 +184,10 @@ public class SkillManager : MonoBehaviour
 
     public void InvokeSkill( int skillID )
     {
+		GameObject[] effects = { skillEffectFirePrefab, skillEffectWaterPrefab, skillEffectWoodPrefab, skillEffectStonePrefab,
+			skillEffectMetalPrefab, skillEffectBlackPrefab, skillEffectWhitePrefab };
+		GameObject effect = Instantiate(effects[skillID-1]) as GameObject;
+		effect.transform.parent = this.transform;
+		Destroy(effect, 1.0f);
 	}
 }
