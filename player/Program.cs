@@ -66,8 +66,13 @@ public static class Program
 		}
 	}
 
+	/// <summary>
+	/// Several arguments are separated by "|".
+	/// </summary>
 	static object Parse(string arg)
 	{
+		if (arg.Contains('|'))
+			return Array.ConvertAll(arg.Split('|'), Parse);
 		int i;
 		float f;
 		bool b;

@@ -93,7 +93,7 @@ namespace UnityEngine
 	{
 		internal GameObject owner;
 		internal bool started;
-		private static Dictionary<Tuple<Type, string, bool>, MethodInfo> methods = new Dictionary<Tuple<Type, string, bool>, MethodInfo>();
+		private static Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 
 		public GameObject gameObject
 		{
@@ -132,12 +132,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the named method of this component (public or not, no argument or one); false when
-		/// it has none.
+		/// Calls the named method of this component (public or not, with no argument or one; for the
+		/// start, an object[] gives several); false when it has none.
 		/// </summary>
 		internal bool Call(string method, object arg)
 		{
-			Tuple<Type, string, bool> key = Tuple.Create(GetType(), method, arg != null);
+			object[] many = arg as object[];
+			int count = many != null ? many.Length : (arg != null ? 1 : 0);
+			Tuple<Type, string, int> key = Tuple.Create(GetType(), method, count);
 			MethodInfo best;
 			if (!methods.TryGetValue(key, out best))
 			{
@@ -146,9 +148,9 @@ namespace UnityEngine
 					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
 						int n = m.GetParameters().Length;
-						if (m.Name != method || n > 1)
+						if (m.Name != method || n > Math.Max(count, 1))
 							continue;
-						if (best == null || (n == 1) == (arg != null))
+						if (best == null || n == count)
 							best = m;
 					}
 				}
@@ -157,8 +159,8 @@ namespace UnityEngine
 			if (best == null)
 				return false;
 			ParameterInfo[] ps = best.GetParameters();
-			object[] args = new object[ps.Length];
-			if (ps.Length == 1)
+			object[] args = many ?? new object[ps.Length];
+			if (many == null && ps.Length == 1)
 				args[0] = arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null);
 			try
 			{
