@@ -12,10 +12,6 @@ namespace UnityEngine
 		private bool _active = true;
 		internal bool inScene;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -40,9 +40,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject;
-			if (source == null)
-				source = (original as Component).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = source.CopyTree(map, null);
 			foreach (Object o in map.Values)
@@ -64,8 +62,6 @@ namespace UnityEngine
 			copy.Register();
 			foreach (Component c in copy.ActiveComponents())
 				c.Call("OnEnable", null);
-			if (original is Component)
-				return map[original];
 			return copy;
 		}
 
@@ -81,11 +77,6 @@ namespace UnityEngine
 		{
 			if (o)
 				Scene.DestroyLater(o, t);
-		}
-
-		public override string ToString()
-		{
-			return name;
 		}
 	}
 
