@@ -143,7 +143,7 @@ public static class Levels
 	{
 		GameView view = game.gameObject.AddComponent<GameView>();
 		Label("Label", Panel("TimesUp-Panel", game, 768).transform, "Time's up!");
-		UIPanel gameOver = Panel("GameOver-Panel", game, 768);
+		UIPanel gameOver = Panel("GameOver-Panel", game);
 		Label("Label", gameOver.transform, "Game over");
 		view._gameoverPanel = gameOver;
 		Transform pause = Panel("Pause-Panel", game, -768).transform;

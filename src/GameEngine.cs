@@ -93,6 +93,7 @@ public class GameEngine : MonoBehaviour {
 
 	public void GameReinitNoText() {
 		Deal();
+		HideHint();
 	}
 
 	/// <summary>

@@ -285,7 +285,7 @@ public class FlowTests
 		U.SetNewHighScore(800);
 		GameView.GetInstance().Score = 1000;
 		Scenes.Run(TimeUp, "frames 185");
-		Assert.Equal("(768, 0, 0)", P(Over));
+		Assert.Equal("(0, 0, 0)", P(Over));
 		Assert.Equal(Out, P(NewScore));
 		GameView.GetInstance().Score = 300;
 		Scenes.Run(TimeUp, "frames 185");

@@ -139,6 +139,7 @@ public class PlayTests
 		Scenes.Run("click " + G + "Refresh-Button");
 		Assert.Equal(0, Corns());
 		Assert.NotEqual(b, Board());
+		Assert.Equal(-1536, T("Board/Hint-Marker").localPosition.x);
 		Assert.False(Scenes.Matches(0, 0, 0, 0));
 		Assert.NotNull(Scenes.Pair(true));
 	}

@@ -52,7 +52,16 @@ public class UIInput : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-	public float sliderValue = 1;
+	private float _sliderValue = 1;
+
+	/// <summary>
+	/// Kept within 0..1.
+	/// </summary>
+	public float sliderValue
+	{
+		get { return _sliderValue; }
+		set { _sliderValue = value < 0 ? 0 : (value > 1 ? 1 : value); }
+	}
 
 	/// <summary>
 	/// Sizes the "Foreground" child to the value: its x scale is the value.
