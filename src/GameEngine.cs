@@ -93,7 +93,6 @@ public class GameEngine : MonoBehaviour {
 
 	public void GameReinitNoText() {
 		Deal();
-		HideHint();
 	}
 
 	/// <summary>
@@ -276,7 +275,7 @@ public class GameEngine : MonoBehaviour {
 
 	/// <summary>
 	/// Deals a board with no three in a line and at least one swap that lines up three; the jewels
-	/// are made on the first deal of a game.
+	/// are made on the first deal of a game, and the old board's hint marker is hidden.
 	/// </summary>
 	private void Deal() {
 		_types = new int[BOARD_SIZE, BOARD_SIZE];
@@ -291,6 +290,7 @@ public class GameEngine : MonoBehaviour {
 				}
 			}
 		} while(!FindMove(out x, out y, out x2, out y2));
+		HideHint();
 		if(_gems != null) {
 			UpdateSprites();
 			return;
