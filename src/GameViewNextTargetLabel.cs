@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only finds its label; it never sets the label text.
+/// Shows the target of the stage after the current one, by StageManager's rule.
 /// </summary>
 public class GameViewNextTargetLabel : MonoBehaviour {
 	private UILabel	_label;
@@ -11,5 +11,6 @@ public class GameViewNextTargetLabel : MonoBehaviour {
 	}
 	
 	void Update() {
+		_label.text = "Target "+StageManager.TARGET_PER_STAGE*(GameView.GetInstance().Stage+1);
 	}
 }

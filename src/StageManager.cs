@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class StageManager {
 
+	public const int TARGET_PER_STAGE = 1000;
+
 	private static StageManager _instance;
 	private int _currentStage = 0;
 
@@ -24,7 +26,7 @@ public class StageManager {
 	public void GotoStage(int stage) {
 		Debug.Log("StageManager  GotoStage  stage="+stage);
 		_currentStage = stage;
-		GameView.GetInstance().Target = 1000*stage;
+		GameView.GetInstance().Target = TARGET_PER_STAGE*stage;
 		StageCompletePanel.GetInstance().Show(false);
 	}
 

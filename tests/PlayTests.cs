@@ -110,7 +110,7 @@ public class PlayTests
 		Assert.Equal("Combo 1", Scenes.Text(G + "Combo-Label"));
 		Assert.Equal("Stage 5", Scenes.Text(G + "CompleteLevel-Panel/NextStage-Label"));
 		Assert.Equal(1, Scenes.Get<UILabel>(G + "CompleteLevel-Panel/LevelComplete-Label").alpha);
-		Assert.Equal("", Scenes.Text(G + "CompleteLevel-Panel/NextTarget-Label"));
+		Assert.Equal("Target 5000", Scenes.Text(G + "CompleteLevel-Panel/NextTarget-Label"));
 		Assert.Equal("Ann", Scenes.Text("UIRoot/MainMenu-View/HighScore-Label"));
 		Assert.Equal("77", Scenes.Text("UIRoot/MainMenu-View/HighScoreValue-Label"));
 	}
