@@ -329,10 +329,10 @@ public class GameView : MonoBehaviour {
 	/// Only works from the pause panel; it clears _pause right away, without waiting for the panel
 	/// to slide out.
 	/// </summary>
-	public void	RestartLevel() 
+	public bool	RestartLevel() 
 	{
 		if(!_pause)
-			return;
+			return false;
 		
 		_pause = false;
 		iTween.MoveTo(this._pausePanel.gameObject,iTween.Hash("position",new Vector3(-768,0,0),"time",1,"islocal",true));
@@ -340,7 +340,7 @@ public class GameView : MonoBehaviour {
         
         MapPanel.GetInstance().GoStage(UserManager.GetInstance().Stage);
         UIManager.GetInstance().ShowView((int)(UIManager.VIEW_INDEX.ViewStagePanel));
-        
+        return true;
 	}
 	
 	public void	NewGame() 

@@ -29,8 +29,7 @@ public class PauseNewGameButton : MonoBehaviour {
 			return;
 		}
 		
-        // Coins are charged even if RestartLevel did nothing because the game was not paused.
-        GameView.GetInstance().RestartLevel();
+        if(!GameView.GetInstance().RestartLevel()) return;
         MusicManager.GetInstance().PlaySE((int)(MusicManager.SE.SE_PASS),100,2);
 		UserManager.GetInstance().UseCorns(UserManager.GetInstance().CONTINUE_COST_CORNS);
         	Umeng.GA.Use("pContinue",1,500);

@@ -177,10 +177,11 @@ public class FlowTests
 	{
 		Scenes.Play();
 		U.Stage = 2;
-		U.AddCorns(600);
+		U.AddCorns(1000);
 		string again = "click " + PauseP + "/NewGame-Button";
-		Scenes.Run(Pause, "frames 61", again, "frames 61");
-		Assert.Equal(100, U.Corns);
+		Scenes.Run(Pause, "frames 61", again, again, "frames 61");
+		Assert.Equal(500, U.Corns);
+		U.UseCorns(400);
 		Assert.True(Shown("Map-View"));
 		Assert.Equal("Stage 2", Scenes.Text(Map + "/Stage-Label"));
 		Scenes.Run("click " + Map, "frames 60", Pause, "frames 61", again, "frames 1");
