@@ -291,21 +291,19 @@ public class GameEngine : MonoBehaviour {
 			}
 		} while(!FindMove(out x, out y, out x2, out y2));
 		HideHint();
-		if(_gems != null) {
-			UpdateSprites();
-			return;
-		}
-		_gems = new GameObject[BOARD_SIZE, BOARD_SIZE];
-		for(x = 0; x < BOARD_SIZE; x ++) {
-			for(y = 0; y < BOARD_SIZE; y ++) {
-				GameObject oGem = Instantiate(gemPrefab) as GameObject;
-				oGem.name = "Gem"+x+"-"+y;
-				oGem.transform.parent = this.transform;
-				oGem.transform.localPosition = new Vector3(x*gemSize, y*gemSize, 0);
-				GemClick oClick = oGem.GetComponent(typeof(GemClick)) as GemClick;
-				oClick.x = x;
-				oClick.y = y;
-				_gems[x, y] = oGem;
+		if(_gems == null) {
+			_gems = new GameObject[BOARD_SIZE, BOARD_SIZE];
+			for(x = 0; x < BOARD_SIZE; x ++) {
+				for(y = 0; y < BOARD_SIZE; y ++) {
+					GameObject oGem = Instantiate(gemPrefab) as GameObject;
+					oGem.name = "Gem"+x+"-"+y;
+					oGem.transform.parent = this.transform;
+					oGem.transform.localPosition = new Vector3(x*gemSize, y*gemSize, 0);
+					GemClick oClick = oGem.GetComponent(typeof(GemClick)) as GemClick;
+					oClick.x = x;
+					oClick.y = y;
+					_gems[x, y] = oGem;
+				}
 			}
 		}
 		UpdateSprites();
