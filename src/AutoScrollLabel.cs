@@ -34,11 +34,16 @@ public class AutoScrollLabel : MonoBehaviour {
 	void Update () {
 	
 		if(scrolling) {
-			// Overshooting 760 snaps to it exactly and stops scrolling.
+			// Overshooting 760 snaps to it exactly, with the clip range to match, and stops scrolling.
 			if(transform.parent.localPosition.y > scrollYLevel) {
 				transform.parent.localPosition = new Vector3(transform.parent.localPosition.x,
 				                                             scrollYLevel,
 				                                             transform.parent.localPosition.z);
+				_panel.clipRange = new Vector4(
+				_panel.clipRange.x,
+				_origClipY - (scrollYLevel - _panelOrigPosition.y),
+				_panel.clipRange.z,
+				_panel.clipRange.w);
 				scrolling = false;
 			}
 			else {

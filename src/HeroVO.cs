@@ -257,7 +257,7 @@ public class HeroVO
         if (SputteringAmt <= 0) return 0;
         if (SputteringAmt >= 1) return 1; 
 		if (level >= sputteringFactorLevel)
-			return sputteringAmt + (level - sputteringFactorLevel) * sputteringFactor;
+			return Math.Min(1, sputteringAmt + (level - sputteringFactorLevel) * sputteringFactor);
 		return sputteringAmt;
 	}
 	

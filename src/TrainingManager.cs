@@ -265,7 +265,7 @@ public class TrainingManager : MonoBehaviour {
 		}
 
 		if(! stepFlag[TRAINING_STEP_GOODLUCK]) {
-			ShowStep(TRAINING_STEP_GOODLUCK,  money8Target.transform);
+			ShowStep(TRAINING_STEP_GOODLUCK,  goodLuckTarget.transform);
 
 			// Completion is saved as soon as the last step appears, before the player dismisses
 			// it.

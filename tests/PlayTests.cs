@@ -216,7 +216,7 @@ public class PlayTests
 				Assert.Equal(new Vector3(100, 0, 0), w.localPosition);
 			}
 		}
-		Assert.Equal(new Vector3(-250, -260, 0), w.localPosition);
+		Assert.Equal(new Vector3(280, 0, 0), w.localPosition);
 		Assert.Equal(1, PlayerPrefs.GetInt("TRAINING_FLAG"));
 	}
 
