@@ -34,30 +34,25 @@ public class AutoScrollLabel : MonoBehaviour {
 	void Update () {
 	
 		if(scrolling) {
-			// Overshooting 760 snaps to it exactly, with the clip range to match, and stops scrolling.
+			// Overshooting 760 snaps to it exactly and stops scrolling.
 			if(transform.parent.localPosition.y > scrollYLevel) {
 				transform.parent.localPosition = new Vector3(transform.parent.localPosition.x,
 				                                             scrollYLevel,
 				                                             transform.parent.localPosition.z);
-				_panel.clipRange = new Vector4(
-				_panel.clipRange.x,
-				_origClipY - (scrollYLevel - _panelOrigPosition.y),
-				_panel.clipRange.z,
-				_panel.clipRange.w);
 				scrolling = false;
 			}
 			else {
 				transform.parent.localPosition = new Vector3(transform.parent.localPosition.x,
 				                                             transform.parent.localPosition.y + scrollSpeed * Time.deltaTime,
 				                                             transform.parent.localPosition.z);
-				// After the panel has risen 100 units, clip y is _origClipY - 100.
-				_panel.clipRange = new Vector4(
-				_panel.clipRange.x,
-				_origClipY - (transform.parent.localPosition.y - _panelOrigPosition.y),
-				_panel.clipRange.z,
-				_panel.clipRange.w);
-				
 			}
+			// Follows every move, the snap included: after the panel has risen 100 units, clip y
+			// is _origClipY - 100.
+			_panel.clipRange = new Vector4(
+			_panel.clipRange.x,
+			_origClipY - (transform.parent.localPosition.y - _panelOrigPosition.y),
+			_panel.clipRange.z,
+			_panel.clipRange.w);
 		}
 	}
 
